@@ -1,0 +1,46 @@
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Collections.ObjectModel;
+
+namespace Common
+{
+    /// <summary>
+    /// Raises ItemChanged when items are added or removed, and when any item raises
+    /// PropertyChanged.
+    /// </summary>
+    public class TrulyObservableCollection<T> : ObservableCollection<T>
+    {
+        public delegate void MyEventHandler();
+        public event MyEventHandler ItemChanged;
+        public TrulyObservableCollection()
+        {
+            CollectionChanged += TrulyObservableCollection_CollectionChanged;
+        }
+        void TrulyObservableCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.NewItems != null)
+            {
+                // Every item must implement INotifyPropertyChanged; otherwise the cast yields null
+                // and subscribing throws.
+                foreach (object item in e.NewItems)
+                {
+                    (item as INotifyPropertyChanged).PropertyChanged += item_PropertyChanged;
+                }
+            }
+            if (e.OldItems != null)
+            {
+                foreach (object item in e.OldItems)
+                {
+                    (item as INotifyPropertyChanged).PropertyChanged -= item_PropertyChanged;
+                }
+            }
+
+            // Null arguments because this is a collection change rather than a property change.
+            item_PropertyChanged(null, null);
+        }
+        void item_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            ItemChanged?.Invoke();
+        }
+    }
+}
