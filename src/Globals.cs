@@ -53,10 +53,9 @@ namespace Common
                 return null;
             }
             Image returnImage;
-            using (MemoryStream ms = new MemoryStream(byteArrayIn))
-            {
-                returnImage = Image.FromStream(ms);
-            }
+            // The stream stays open: the image reads from it for as long as the image lives.
+            MemoryStream ms = new MemoryStream(byteArrayIn);
+            returnImage = Image.FromStream(ms);
             return returnImage;
         }
 

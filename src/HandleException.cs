@@ -51,8 +51,9 @@ namespace Common
         private static string RamUsage()
         {
             string price = "";
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem");
-            var c = searcher.Get().Cast<ManagementObject>().Select(mo => new
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem");
+            using ManagementObjectCollection results = searcher.Get();
+            var c = results.Cast<ManagementObject>().Select(mo => new
             {
                 Free = double.Parse(mo["FreePhysicalMemory"].ToString()),
                 Total = double.Parse(mo["TotalVisibleMemorySize"].ToString())

@@ -38,6 +38,15 @@ namespace Common
             // Null arguments because this is a collection change rather than a property change.
             item_PropertyChanged(null, null);
         }
+        // Clear raises a Reset that carries no OldItems, so the items are let go here first.
+        protected override void ClearItems()
+        {
+            foreach (T item in Items)
+            {
+                (item as INotifyPropertyChanged).PropertyChanged -= item_PropertyChanged;
+            }
+            base.ClearItems();
+        }
         void item_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             ItemChanged?.Invoke();

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string _Query;
 
@@ -19,11 +19,11 @@ namespace System.Management
         /// One row for "select * from Win32_OperatingSystem", read afresh at each call; no row for
         /// any other class.
         /// </summary>
-        public ManagementObject[] Get()
+        public ManagementObjectCollection Get()
         {
             if (!_Query.Trim().EndsWith("from Win32_OperatingSystem", StringComparison.OrdinalIgnoreCase))
             {
-                return new ManagementObject[0];
+                return new ManagementObjectCollection();
             }
             Dictionary<string, ulong> meminfo = new();
             foreach (string line in File.ReadAllLines("/proc/meminfo"))
@@ -38,7 +38,19 @@ namespace System.Management
                 { "FreePhysicalMemory", meminfo["MemAvailable"] },
                 { "TotalVisibleMemorySize", meminfo["MemTotal"] }
             };
-            return new[] { new ManagementObject(properties) };
+            return new ManagementObjectCollection { new ManagementObject(properties) };
+        }
+
+        // Nothing native is held here, so there is nothing to release.
+        public void Dispose()
+        {
+        }
+    }
+
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        public void Dispose()
+        {
         }
     }
 

@@ -21,6 +21,11 @@ namespace Common.Tests
             Assert.Equal(3, raised);
             item.IsDeleted = false;
             Assert.Equal(3, raised);
+            items.Add(item);
+            items.Clear();
+            Assert.Equal(5, raised);
+            item.IsDeleted = true;
+            Assert.Equal(5, raised);
         }
 
         [Fact]
