@@ -41,13 +41,12 @@ namespace Common
 
         public static string TimeFromNow(this DateTime p_DateTime)
         {
-            TimeSpan ts = Convert.ToDateTime(p_DateTime) - DateTime.Now;
+            TimeSpan ts = p_DateTime - DateTime.Now;
             // Whole days are floored, so a past date gives a negative day count. The minute part
             // is shown one higher than ts.Minutes; 1 day 2 h 30 min ahead reads "1 days 2 hours 31
             // minutes from now."
-            string tfn = Convert.ToInt32(Math.Floor(ts.TotalDays)) + " days " + ts.Hours + " hours " +
-                         (ts.Minutes + 1) + " minutes from now.";
-            return tfn;
+            return Convert.ToInt32(Math.Floor(ts.TotalDays)) + " days " + ts.Hours + " hours " +
+                   (ts.Minutes + 1) + " minutes from now.";
         }
 
         public static void Replace<T>(this List<T> list,Predicate<T> oldItemSelector, T newItem)

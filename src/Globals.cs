@@ -37,8 +37,7 @@ namespace Common
                 // A request taking longer than four seconds throws instead of returning text.
                 client.Timeout = TimeSpan.FromSeconds(4);
                 HttpResponseMessage response = await client.GetAsync(URL);
-                string responseString = await response.Content.ReadAsStringAsync();
-                return responseString;
+                return await response.Content.ReadAsStringAsync();
             }
         }
 
@@ -52,11 +51,9 @@ namespace Common
             {
                 return null;
             }
-            Image returnImage;
             // The stream stays open: the image reads from it for as long as the image lives.
             MemoryStream ms = new MemoryStream(byteArrayIn);
-            returnImage = Image.FromStream(ms);
-            return returnImage;
+            return Image.FromStream(ms);
         }
 
         public static byte[] ImageToByteArray(Image imageIn)

@@ -33,13 +33,12 @@ namespace Common
             /// </summary>
             public static T Clone<T>(T source)
             {
-                var copy = JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(source,
+                return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(source,
                     Formatting.Indented,
                     new JsonSerializerSettings()
                     {
                         ReferenceLoopHandling = ReferenceLoopHandling.Ignore
                     }).Replace(Environment.NewLine, ""));
-                return copy;
             }
         }
     }
