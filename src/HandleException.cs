@@ -22,7 +22,6 @@ namespace Common
             ErrorMessageLines.Add("");
             ErrorMessageLines.Add("");
             ErrorMessageLines.Add("Error Message: " + p_EX.Message);
-            InnerExceptionString = "";
             ErrorMessageLines.Add("Inner Exception: " + ExtractInnerException(p_EX));
             ErrorMessageLines.Add("-----------------------------------------------------------------------------------------------------");
             WriteLines(ErrorMessageLines, "ErrorLog.txt");
