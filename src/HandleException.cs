@@ -49,19 +49,19 @@ namespace Common
         /// </summary>
         private static string RamUsage()
         {
-            string price = "";
+            string usage = "";
             using ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_OperatingSystem");
             using ManagementObjectCollection results = searcher.Get();
-            var c = results.Cast<ManagementObject>().Select(mo => new
+            var memory = results.Cast<ManagementObject>().Select(mo => new
             {
                 Free = double.Parse(mo["FreePhysicalMemory"].ToString()),
                 Total = double.Parse(mo["TotalVisibleMemorySize"].ToString())
             }).FirstOrDefault();
-            if (c != null)
+            if (memory != null)
             {
-                price = Math.Round((c.Total - c.Free) / c.Total * 100, 2) + "%";
+                usage = Math.Round((memory.Total - memory.Free) / memory.Total * 100, 2) + "%";
             }
-            return price;
+            return usage;
         }
 
         public static void WriteComputerLog()
@@ -69,9 +69,9 @@ namespace Common
             try
             {
                 // Process private memory in whole MiB; for example 157286400 bytes gives 150.
-                List<string> ErrorMessageLines = new() { "RAM Usage: " + RamUsage(), "Application RAM Usage: " + (Process.GetCurrentProcess().PrivateMemorySize64 / 1024 / 1024).ToString(), "", "", "-----------------------------------------------------------------------------------------------------" };
+                List<string> LogLines = new() { "RAM Usage: " + RamUsage(), "Application RAM Usage: " + (Process.GetCurrentProcess().PrivateMemorySize64 / 1024 / 1024).ToString(), "", "", "-----------------------------------------------------------------------------------------------------" };
 
-                WriteLines(ErrorMessageLines, "CSPLog.txt");
+                WriteLines(LogLines, "CSPLog.txt");
             }
             catch (Exception) { }
         }
@@ -81,20 +81,20 @@ namespace Common
         /// </summary>
         public static void WriteMarketmanLog(string p_Message)
         {
-            List<string> ErrorMessageLines = new() { p_Message };
-            WriteLines(ErrorMessageLines, "MarketmanLog.txt");
+            List<string> LogLines = new() { p_Message };
+            WriteLines(LogLines, "MarketmanLog.txt");
         }
 
         public static void WritePaymentSenseLog(string p_Message)
         {
-            List<string> ErrorMessageLines = new() { p_Message };
-            WriteLines(ErrorMessageLines, "PaymentSense.txt");
+            List<string> LogLines = new() { p_Message };
+            WriteLines(LogLines, "PaymentSense.txt");
         }
 
         public static void WriteWorkforceLog(string p_Message)
         {
-            List<string> ErrorMessageLines = new() { p_Message };
-            WriteLines(ErrorMessageLines, "WorkforceLog.txt");
+            List<string> LogLines = new() { p_Message };
+            WriteLines(LogLines, "WorkforceLog.txt");
         }
 
 
@@ -103,7 +103,7 @@ namespace Common
         /// Appends to a file in the Sentinal folder under application data, creating the folder and
         /// file on first use. Errors are swallowed so callers never see them.
         /// </summary>
-        private static void WriteLines(List<string> ErrorMessageLines, string p_FileName)
+        private static void WriteLines(List<string> LogLines, string p_FileName)
         {
             try
             {
@@ -112,12 +112,12 @@ namespace Common
                 {
                     Directory.CreateDirectory(CompleteFolderName);
                 }
-                string CompleteErrorPath = CompleteFolderName + @"\" + p_FileName;
-                if (!File.Exists(CompleteErrorPath))
+                string CompleteFilePath = CompleteFolderName + @"\" + p_FileName;
+                if (!File.Exists(CompleteFilePath))
                 {
-                    File.Create(CompleteErrorPath).Close();
+                    File.Create(CompleteFilePath).Close();
                 }
-                File.AppendAllLines(CompleteErrorPath, ErrorMessageLines);
+                File.AppendAllLines(CompleteFilePath, LogLines);
             }
             catch
             {
