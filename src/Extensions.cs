@@ -59,24 +59,24 @@ namespace Common
 
         public static string ExtractNumeric(this string FormatedString)
         {
-            string Formated = string.Empty;
+            string Numeric = string.Empty;
             Regex r = new Regex(@"\d+");
             Match m = r.Match(FormatedString);
 
             while (m.Success)
             {
                 // Digit runs are joined, so "a1-2b3" gives "123".
-                Formated += m.Value;
+                Numeric += m.Value;
                 m = m.NextMatch();
             }
 
             //Handle empty
-            if (Formated.Length == 0)
+            if (Numeric.Length == 0)
             {
                 return "0";
             }
 
-            return Formated;
+            return Numeric;
         }
 
         public static string ToHourMinuteFormat(this int p_Minutes)
